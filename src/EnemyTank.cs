@@ -63,7 +63,6 @@ yield return new WaitForSeconds(randomShootTime);//let player relax again
         Invoke ("ShakeScreen", 0.5f);
 		randomShootTime = Random.Range(4,8);
 
-Invoke ("ShakeScreen", 0.5f);
 yield return new WaitForSeconds(randomShootTime);
 
 GetComponentInChildren<EnemyShoot>().Shoot();

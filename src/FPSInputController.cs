@@ -28,6 +28,12 @@ public class FPSInputController : MonoBehaviour
         PlayerN = GameObject.Find("PlayerN");
         isHide = false;
         GunView = GameObject.Find("GunView");
+        // The move area is the whole screen; the shoot and zoom areas are on their buttons.
+        touchMove = new TouchScreenVal(new Rect(0, 0, Screen.width, Screen.height));
+        ShootingBtn = GameObject.Find("ShootingBtn").GetComponent<GUITexture>();
+        ZommingBtn = GameObject.Find("ZommingBtn").GetComponent<GUITexture>();
+        touchShoot = new TouchScreenVal(ShootingBtn.GetScreenRect());
+        touchZoom = new TouchScreenVal(ZommingBtn.GetScreenRect());
 
         ResetTimer();		
 	}

@@ -42,9 +42,9 @@ public class Hit_Rdx : AS_BulletHiter
 		if (objectHealth <= 0)
 		{
 			BlastObject();
-			// Calling an IEnumerator method directly without StartCoroutine does not run its body,
-			// so these delayed particles never appear from this call.
-			DoMultiBlast();
+			// Only boxes marked multiBlast have the three delayed particles.
+			if (multiBlast)
+				StartCoroutine(DoMultiBlast());
 		}
 
 

@@ -30,11 +30,10 @@ public class PlayAreaBlasts : MonoBehaviour {
 	
 	IEnumerator blastingSounds () {
 		yield return new WaitForSeconds(blastStartTime);
-		// BlastMissile also invokes a blast 6 s on, so every cycle spawns the effect twice.
+		// BlastMissile invokes the cycle's one blast 6 s on.
 		BlastMissile();
 		yield return new WaitForSeconds(6);
 			
-		InstantiateBlastingStuff();
 		yield return new WaitForSeconds(timeToStartAgain);
 
 		StartCoroutine("blastingSounds");
