@@ -1,0 +1,73 @@
+using System;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+// The game keeps static state, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts the game afresh, with the example's scenes registered, and ends
+/// failing if any of the game's messages threw.</summary>
+public abstract class Play : IDisposable
+{
+	protected Play()
+	{
+		Host.Reset();
+		LevelScene.Register();
+		GoogleIAB.AnswerPaidForTest(false);
+		Advertisement.videoReady = true;
+		FreeGiftTimer.FreeGiftWon = false;
+		UnityEngine.Random.InitState(7);
+	}
+
+	public void Dispose()
+	{
+		Assert.Empty(Host.errors);
+	}
+
+	protected static GameManager Game { get { return GameManager._instance; } }
+	protected static float Health { get { return GameManager._instance.playerHealth; } }
+
+	/// <summary>Loads the level scene under that name and runs its first frame.</summary>
+	protected static void Level(int level, string scene = "GamePlay")
+	{
+		LevelSelection.selectedLevel = level;
+		Load(scene);
+	}
+
+	protected static void Load(string scene)
+	{
+		Application.LoadLevel(scene);
+		Host.Step();
+	}
+
+	/// <summary>Registers a scene that the test builds, loads it and runs its first frame.</summary>
+	protected static void Scene(string name, Action build)
+	{
+		Host.RegisterScene(name, build);
+		Load(name);
+	}
+
+	protected static GameObject Obj(string name, GameObject parent = null, bool active = true)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) { go.transform.SetParent(parent.transform, false); }
+		go.SetActive(active);
+		return go;
+	}
+
+	/// <summary>One frame with a finger landing there, then the finger is lifted.</summary>
+	protected static void Tap(Vector2 at)
+	{
+		Input.touches = new[] { new Touch { position = at, phase = TouchPhase.Began } };
+		Host.Step();
+		Input.touches = new Touch[0];
+	}
+
+	/// <summary>The intro's Continue, then the ride until area 1 is open.</summary>
+	protected static void RideToArea1()
+	{
+		Game.ContinueGame();
+		Host.Run(9);
+	}
+}
