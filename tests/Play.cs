@@ -64,6 +64,19 @@ public abstract class Play : IDisposable
 		Input.touches = new Touch[0];
 	}
 
+	protected static void RunUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 60 * 60 && !done(); i++) { Host.Step(); }
+		Assert.True(done());
+	}
+
+	/// <summary>Aims the camera at the target and taps the shoot button.</summary>
+	protected static void ShootAt(GameObject target)
+	{
+		LevelScene.camera.transform.LookAt(target.transform);
+		Tap(GameObject.Find("ShootingBtn").GetComponent<GUITexture>().GetScreenRect().center);
+	}
+
 	/// <summary>The intro's Continue, then the ride until area 1 is open.</summary>
 	protected static void RideToArea1()
 	{
