@@ -198,6 +198,8 @@ public static class LevelScene
 			LevelComplete complete = Add<LevelComplete>(Obj("LevelComplete"));
 			complete.totalMoneyTxt = Add<Text>(Obj("TotalMoney"));
 			complete.freeGiftPopup = Obj("FreeGiftPopup", null, false);
+			complete.freeGiftPopup.transform.localPosition = new Vector3(0, 700, 0);
+			Add<GiftPage>(complete.freeGiftPopup).giftText = Add<Text>(Obj("GiftText", complete.freeGiftPopup));
 		});
 	}
 }

@@ -276,7 +276,9 @@ public class LevelTests : Play
 	public void HurtLowersHealthAndBarDownToGameOverAndLevelFailedFourSecondsLater()
 	{
 		Level(1);
-		RideToArea1();
+		Game.ContinueGame();
+		LevelScene.vehicle.enabled = false;
+		LevelScene.area1.SetActive(true);
 		HUD._instance.HurtPlayer(10);
 		Assert.Equal(90, Health);
 		Assert.Equal(0.9f, LevelScene.hud.healthBar.fillAmount, 3);
