@@ -69,6 +69,9 @@ public class LevelTests : Play
 		Assert.True(Game.levelIntroObjects2.activeSelf);
 		Assert.True(Game.levelIntroText2.GetComponent<TextTyper>().enabled);
 		Assert.False(LevelScene.hud.gameObject.activeSelf);
+		Game.ContinueGameAfterIntroducing();
+		Assert.False(Game.levelIntroObjects2.activeSelf);
+		Assert.True(LevelScene.hud.gameObject.activeSelf);
 
 		Level(4);
 		Game.ContinueGame();
