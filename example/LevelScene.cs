@@ -14,7 +14,7 @@ public static class LevelScene
 	public static GameObject[] soldiers;
 	public static GameObject tank;
 
-	static GameObject Obj(string name, GameObject parent = null, bool active = true)
+	public static GameObject Obj(string name, GameObject parent = null, bool active = true)
 	{
 		GameObject go = new GameObject(name);
 		if (parent != null) { go.transform.SetParent(parent.transform, false); }

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static LevelScene;
 
 /// <summary>Jobs 6 to 9: soldiers, the tank, the helicopter, crates and explosive boxes.</summary>
 public class EnemyTests : Play

@@ -48,14 +48,6 @@ public abstract class Play : IDisposable
 		Load(name);
 	}
 
-	protected static GameObject Obj(string name, GameObject parent = null, bool active = true)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null) { go.transform.SetParent(parent.transform, false); }
-		go.SetActive(active);
-		return go;
-	}
-
 	/// <summary>One frame with a finger landing there, then the finger is lifted.</summary>
 	protected static void Tap(Vector2 at)
 	{

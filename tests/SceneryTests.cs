@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static LevelScene;
 
 /// <summary>Counts the copies of a prefab that wake.</summary>
 public class Woken : MonoBehaviour

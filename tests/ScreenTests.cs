@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
+using static LevelScene;
 
 /// <summary>Jobs 14 to 18: the gun shop, the energy refill, the store, the free gift and the
 /// tutorial-complete screen, each a scene loaded by its name.</summary>
