@@ -1,5 +1,6 @@
 // The start: plays a level as a player would. It loads the level scene, presses the intro's
-// Continue and, once the area is open, aims the camera at the enemies and taps the shoot button.
+// Continue once the game shows it and, once an area is open, aims the camera at the enemies and
+// taps the shoot button.
 // All that happens is the game's own doing; the summary reads what the game left.
 using System;
 using System.Linq;
@@ -13,18 +14,25 @@ public static class Program
 		LevelSelection.selectedLevel = args.Length > 0 ? int.Parse(args[0]) : 1;
 		UnityEngine.Random.InitState(1);
 		Application.LoadLevel("GamePlay");
-		Host.Run(5);
+		for (int frame = 0; frame < 60 * 60 && !LevelScene.gameManager.ContinueGameBtn.activeInHierarchy; frame++) { Host.Step(); }
 		Console.WriteLine("goal: " + LevelScene.gameManager.levelNameText.text);
 		Console.WriteLine("detail: " + LevelScene.gameManager.levelIntroText.text);
 		Console.WriteLine("enemy damage: " + GameManager.PlayerHurtValueForEnemies);
+		Console.WriteLine("Continue shown at " + Time.time.ToString("0.00") + " s, pressed");
 		GameManager._instance.ContinueGame();
 
-		GUITexture shootButton = GameObject.Find("ShootingBtn").GetComponent<GUITexture>();
+		Vector2 shootAt = GameObject.Find("ShootingBtn").GetComponent<GUITexture>().GetScreenRect().center;
 		float health = GameManager._instance.playerHealth, nextShot = 0;
 		bool alerted = false;
+		int held = -1;
 		for (int frame = 0; frame < 60 * 180 && Application.loadedLevelName == "GamePlay"; frame++)
 		{
-			Input.touches = new Touch[0];
+			// A tap as a device reports it: the finger lands, stays three frames, then lifts.
+			if (held >= 0 && ++held == 4)
+			{
+				Input.touches = new[] { new Touch { position = shootAt, phase = TouchPhase.Ended } };
+				held = -1;
+			}
 			AS_BulletHiter target = GameObject.Find("World").GetComponentsInChildren<AS_BulletHiter>(false)
 				.FirstOrDefault(Standing);
 			if (GameManager.sendAlert != alerted)
@@ -32,10 +40,11 @@ public static class Program
 				alerted = GameManager.sendAlert;
 				if (alerted) { Console.WriteLine("area " + GameManager._instance.currentArea + " alerted"); }
 			}
-			if (GameManager.sendAlert && target != null && Time.time >= nextShot)
+			if (held < 0 && GameManager.sendAlert && target != null && Time.time >= nextShot)
 			{
 				LevelScene.camera.transform.LookAt(target.transform);
-				Input.touches = new[] { new Touch { position = shootButton.GetScreenRect().center, phase = TouchPhase.Began } };
+				Input.touches = new[] { new Touch { position = shootAt, phase = TouchPhase.Began } };
+				held = 0;
 				nextShot = Time.time + 0.3f;
 			}
 			Host.Step();

@@ -28,12 +28,10 @@ public class FPSInputController : MonoBehaviour
         PlayerN = GameObject.Find("PlayerN");
         isHide = false;
         GunView = GameObject.Find("GunView");
-        // The move area is the whole screen; the shoot and zoom areas are on their buttons.
+        // The move area is the whole screen; Update shoots and zooms when a touch begins on a button.
         touchMove = new TouchScreenVal(new Rect(0, 0, Screen.width, Screen.height));
         ShootingBtn = GameObject.Find("ShootingBtn").GetComponent<GUITexture>();
         ZommingBtn = GameObject.Find("ZommingBtn").GetComponent<GUITexture>();
-        touchShoot = new TouchScreenVal(ShootingBtn.GetScreenRect());
-        touchZoom = new TouchScreenVal(ZommingBtn.GetScreenRect());
 
         ResetTimer();		
 	}
@@ -108,16 +106,6 @@ public class FPSInputController : MonoBehaviour
             FPSmotor.Move(new Vector3(move.x, 0, move.y));
 
             FPSmotor.Jump(Input.GetButton("Jump"));
-
-            if (touchShoot.OnTouchPress())
-            {
-                gunHanddle.Shoot();
-            }
-
-            if (touchZoom.OnTouchPress())
-            {
-                gunHanddle.Zoom();
-            }
         }
 
     }

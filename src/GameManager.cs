@@ -117,6 +117,8 @@ public class GameManager : MonoBehaviour
     }
     void ShowDetailText()
     {
+        // The Continue button shows once the detail text has had time to type out.
+        Invoke("EnableContinueButton", levelIntroText.text.Length * levelIntroText.GetComponent<TextTyper>().letterPause);
         levelIntroText.GetComponent<TextTyper>().enabled = true;
         levelIntroText.GetComponent<Text>().CrossFadeAlpha(1.0f, 1.0f, false);
     }

@@ -27,16 +27,6 @@ public class TouchScreenVal
 		}
 	}
 
-	/// <summary>True while a finger that landed in the area stays down, from the frame after it landed.</summary>
-	public bool OnTouchPress()
-	{
-		foreach (Touch touch in Mine())
-		{
-			if (touch.phase != TouchPhase.Began) { return true; }
-		}
-		return false;
-	}
-
 	/// <summary>How far the finger moved this frame.</summary>
 	public Vector2 OnDragDirection(bool moving)
 	{

@@ -17,11 +17,12 @@ public class LevelTests : Play
 		Host.Run(2);
 		Assert.Equal(1, Game.levelIntroText.alpha);
 		Assert.True(Game.levelIntroText.text.Length < 20);
+		Assert.False(Game.ContinueGameBtn.activeSelf);
 		Host.Run(3);
 		Assert.Equal("Destroy 2 tankers", Game.levelNameText.text);
 		Assert.Equal("Kill before getting killed! Shoot all to accomplish the mission.", Game.levelIntroText.text);
 		Assert.Equal(3.0f, GameManager.PlayerHurtValueForEnemies);
-		Assert.False(Game.ContinueGameBtn.activeSelf);
+		Assert.True(Game.ContinueGameBtn.activeSelf);
 	}
 
 	[Fact]
@@ -64,7 +65,7 @@ public class LevelTests : Play
 	public void ContinueTakesEachLevelsWay()
 	{
 		Level(2);
-		Game.ContinueGame();
+		Continue();
 		Assert.False(Game.levelIntroObjects.activeSelf);
 		Assert.True(Game.levelIntroObjects2.activeSelf);
 		Assert.True(Game.levelIntroText2.GetComponent<TextTyper>().enabled);
@@ -74,7 +75,7 @@ public class LevelTests : Play
 		Assert.True(LevelScene.hud.gameObject.activeSelf);
 
 		Level(4);
-		Game.ContinueGame();
+		Continue();
 		Assert.True(Game.level4Popup.activeSelf);
 		Host.Run(1.2f);
 		Assert.Equal(Vector3.zero, Game.level4Popup.transform.localPosition);
@@ -83,14 +84,14 @@ public class LevelTests : Play
 		Assert.True(LevelScene.hud.gameObject.activeSelf);
 
 		Level(7);
-		Game.ContinueGame();
+		Continue();
 		Assert.True(LevelScene.hud.gameObject.activeSelf);
 		Assert.True(LevelScene.view.GetComponent<RotationController>().enabled);
 		Assert.Equal(0, LevelScene.hud.bloodSplatter.alpha);
 
 		Level(1, "TutorialHelp2");
 		Host.Run(0.5f);
-		Game.ContinueGame();
+		Continue();
 		Assert.True(LevelScene.hud.gameObject.activeSelf);
 		Assert.False(LevelScene.hud.shootButton.enabled);
 		Assert.True(LevelScene.view.GetComponent<RotationController>().enabled);
@@ -101,7 +102,7 @@ public class LevelTests : Play
 	{
 		Level(1, "TutorialHelp1");
 		Host.Run(0.5f);
-		Game.ContinueGame();
+		Continue();
 		Assert.True(Game.levelIntroObjects2.activeSelf);
 		Game.ContinueGameAfterTutoril();
 		Assert.False(Game.levelIntroObjects2.activeSelf);
@@ -115,14 +116,14 @@ public class LevelTests : Play
 	public void TheLauncherHelpShowsOnlyUntilItIsSeen()
 	{
 		Level(3);
-		Game.ContinueGame();
+		Continue();
 		Game.ContinueLauncherTutorial();
 		Assert.True(Game.level3HelpObjects.activeSelf);
 		Assert.False(LevelScene.hud.shootButton.raycastTarget);
 
 		PlayerPrefs.SetInt("onTimeLauncer", 1);
 		Level(3);
-		Game.ContinueGame();
+		Continue();
 		Game.ContinueLauncherTutorial();
 		Assert.False(Game.level3HelpObjects.activeSelf);
 		Assert.True(LevelScene.hud.shootButton.raycastTarget);
@@ -133,8 +134,6 @@ public class LevelTests : Play
 	public void TutorialStepsShowTheBulletThenTheHealthHelpThenLetTheRideOn()
 	{
 		Level(1, "TutorialHelp2");
-		Host.Run(0.5f);
-		Game.ContinueGame();
 		RideToArea1();
 		GameManager.EnemyCount = 3;
 		Game.CheckTargets();
@@ -209,7 +208,7 @@ public class LevelTests : Play
 	{
 		PlayerPrefs.SetInt("unlockLevels", 5);
 		Level(5);
-		Game.ContinueGame();
+		Continue();
 		ClearLastArea();
 		Assert.True(GameManager.isLevelComplete);
 		Assert.False(LevelScene.hud.gameObject.activeSelf);
@@ -279,7 +278,7 @@ public class LevelTests : Play
 	public void HurtLowersHealthAndBarDownToGameOverAndLevelFailedFourSecondsLater()
 	{
 		Level(1);
-		Game.ContinueGame();
+		Continue();
 		LevelScene.vehicle.enabled = false;
 		LevelScene.area1.SetActive(true);
 		HUD._instance.HurtPlayer(10);

@@ -48,12 +48,13 @@ public abstract class Play : IDisposable
 		Load(name);
 	}
 
-	/// <summary>One frame with a finger landing there, then the finger is lifted.</summary>
+	/// <summary>A tap as a device reports it: the finger lands there, stays three frames, then lifts.</summary>
 	protected static void Tap(Vector2 at)
 	{
 		Input.touches = new[] { new Touch { position = at, phase = TouchPhase.Began } };
+		Host.Run(4 / 60f);
+		Input.touches = new[] { new Touch { position = at, phase = TouchPhase.Ended } };
 		Host.Step();
-		Input.touches = new Touch[0];
 	}
 
 	protected static void RunUntil(Func<bool> done)
@@ -69,10 +70,17 @@ public abstract class Play : IDisposable
 		Tap(GameObject.Find("ShootingBtn").GetComponent<GUITexture>().GetScreenRect().center);
 	}
 
+	/// <summary>Waits until the intro shows its Continue button, then presses it.</summary>
+	protected static void Continue()
+	{
+		RunUntil(() => Game.ContinueGameBtn.activeInHierarchy);
+		Game.ContinueGame();
+	}
+
 	/// <summary>The intro's Continue, then the ride until area 1 is open.</summary>
 	protected static void RideToArea1()
 	{
-		Game.ContinueGame();
-		Host.Run(9);
+		Continue();
+		RunUntil(() => GameManager.sendAlert);
 	}
 }

@@ -137,16 +137,18 @@ public class SceneryTests : Play
 		Tap(Button("ZommingBtn"));
 		Assert.Equal(60, LevelScene.camera.fieldOfView);
 
+		Gun gun = player.GetComponentInChildren<Gun>();
 		DamageManager soldier = LevelScene.soldiers[0].GetComponent<DamageManager>();
 		LevelScene.camera.transform.LookAt(soldier.transform);
 		Tap(Button("ShootingBtn"));
+		Assert.Equal(1, gun.shots);
 		Assert.Equal(2, soldier.hp);
-		LevelScene.camera.transform.LookAt(soldier.transform);
+		// A finger held on the button fires once.
 		Input.touches = new[] { new Touch { position = Button("ShootingBtn"), phase = TouchPhase.Began } };
-		Host.Step();
-		Host.Step();
+		Host.Run(1);
 		Input.touches = new Touch[0];
-		Assert.Equal(0, soldier.hp);
+		Assert.Equal(2, gun.shots);
+		Assert.Equal(1, soldier.hp);
 	}
 
 	[Fact]
@@ -160,7 +162,7 @@ public class SceneryTests : Play
 		Tap(Button("ZommingBtn"));
 		Assert.Equal(3, LevelScene.soldiers[0].GetComponent<DamageManager>().hp);
 		Assert.Equal(60, LevelScene.camera.fieldOfView);
-		Assert.DoesNotContain(GUI.drawn, d => d.Value is string);
+		Assert.All(GUI.drawn, d => Assert.IsType<Texture2D>(d.Value));
 	}
 
 	[Fact]
