@@ -76,8 +76,8 @@ public class HelicopterAi : MonoBehaviour {
 			iTween.MoveTo (gameObject, iTween.Hash ("x", reachedTarget.transform.position.x, "y", reachedTarget.transform.position.y, "z", reachedTarget.transform.position.z, "time", smoothPosition, "delay", 0, "easetype", "easeOutExpo"));
 			iTween.RotateTo (gameObject, iTween.Hash ("x", reachedTarget.transform.eulerAngles.x, "y", reachedTarget.transform.eulerAngles.y, "z", reachedTarget.transform.eulerAngles.z - 20, "time", smoothRotation, "delay", 0, "easetype", "easeOutExpo"));
 			iTween.RotateTo (gameObject, iTween.Hash ("x", reachedTarget.transform.eulerAngles.x, "y", reachedTarget.transform.eulerAngles.y, "z", reachedTarget.transform.eulerAngles.z, "time", smoothRotation, "delay", 2, "easetype", "easeOutExpo"));
-			// Restarts itself for an endless loop that stops only when isActive is false at the
-			// top of a pass.
+			// Restarts itself for an endless loop, until Hit_Helicopter's blast stops the running
+			// pass.
 			StartCoroutine ("HelicopterBehaviour");
 				}
 	}

@@ -207,10 +207,11 @@ public class EnemyTests : Play
 		Scene("HeliLevel", () => Helicopter());
 		LevelScene.vehicle.enabled = false;
 		LevelScene.area1.SetActive(true);
-		GameManager.sendAlert = true;
 		Game.currentArea = 1;
 		GameObject heli = GameObject.Find("Helicopter");
-		Host.Run(0.6f);
+		// Shot down in the middle of a pass, after its first three shots.
+		RunUntil(() => Health < 100);
+		Host.Run(1.1f);
 		Hit_Helicopter hit = heli.GetComponent<Hit_Helicopter>();
 		ShootAt(heli);
 		Assert.Equal(2, hit.objectHealth);
@@ -222,6 +223,11 @@ public class EnemyTests : Play
 		ShootAt(heli);
 		Assert.Equal(500, GameManager.levelReward);
 		Assert.Equal(1, GameManager.EnemyCount);
+		AudioSource shots = GameObject.Find("tankShoot").GetComponent<AudioSource>();
+		Assert.Equal(3, shots.plays);
+		Host.Run(10);
+		Assert.Equal(3, shots.plays);
+		Assert.Equal(88, Health);
 	}
 
 	[Fact]
