@@ -273,6 +273,9 @@ public class EnemyTests : Play
 		crate.AddComponent<Rigidbody>();
 		crate.AddComponent<MeshRenderer>();
 		crate.AddComponent<Hit_Object>().blastParticle = Obj("CrateBlast", crate, false);
+		// The second soldier already touches the box when it blasts.
+		LevelScene.soldiers[1].transform.position = new Vector3(2, 0, 39);
+		Host.Step();
 
 		ShootAt(box);
 		Assert.False(rdx.isAlive);
