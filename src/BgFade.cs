@@ -6,6 +6,12 @@ using UnityEngine.UI;
 /// </summary>
 public class BgFade : MonoBehaviour {
 
+	void Awake()
+	{
+		// Starts clear, so the fade out is seen.
+		GetComponent<Image> ().CrossFadeAlpha (0.0f, 0.01f, false);
+	}
+
 	public void FadeOut()
 	{
 		GetComponent<Image> ().CrossFadeAlpha (1.0f, 0.3f, false);

@@ -344,8 +344,10 @@ public class ScreenTests : Play
 		Host.Run(0.2f);
 		Assert.True(done.particles[2].activeSelf);
 
+		Image fade = GameObject.Find("BgFadeObj").GetComponent<Image>();
+		Assert.Equal(0, fade.alpha);
 		done.OnNext();
-		Assert.Equal(1, GameObject.Find("BgFadeObj").GetComponent<Image>().alpha);
+		Assert.Equal(1, fade.alpha);
 		Host.Run(0.25f);
 		Assert.Equal("TutorialLevelComplete", Application.loadedLevelName);
 		Host.Run(0.1f);
