@@ -112,6 +112,7 @@ public class Hit_Helicopter : AS_BulletHiter
 		GetComponent<HelicopterAi>().isActive = false;
 		GetComponent<HelicopterAi>().enabled = false;
 		GetComponent<HelicopterAi>().StopCoroutine("HelicopterBehaviour");
+		GetComponent<HelicopterAi>().CancelInvoke();
 		blastParticle.SetActive(true);
 		// this is losing control of hte heli object
 		GetComponent<Rigidbody>().mass = 10;

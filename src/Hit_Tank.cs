@@ -97,6 +97,7 @@ public class Hit_Tank : AS_BulletHiter
 		// StopCoroutine with a string only stops coroutines that were started by that same name on
 		// EnemyTank.
 		GetComponent<EnemyTank>().StopCoroutine("CheckAnimations");
+		GetComponent<EnemyTank>().CancelInvoke();
 		GetComponentInChildren<EnemyShoot>().enabled = false;
 		GetComponent<EnemyTank>().enabled = false;
 		blastParticle.SetActive(true);

@@ -123,7 +123,8 @@ public class EnemyTests : Play
 		PlayerPrefs.SetInt("currentGunSelected", 5);
 		LevelWith("Tank");
 		RunUntil(() => GameManager.sendAlert);
-		Host.Run(0.6f);
+		// Shot down between its first shot and the hurt that follows it.
+		RunUntil(() => GameObject.Find("tankShoot").GetComponent<AudioSource>().plays == 1);
 		Hit_Tank tank = LevelScene.tank.GetComponent<Hit_Tank>();
 		ShootAt(LevelScene.tank);
 		Assert.Equal(74, tank.objectHealth);
@@ -209,9 +210,9 @@ public class EnemyTests : Play
 		LevelScene.area1.SetActive(true);
 		Game.currentArea = 1;
 		GameObject heli = GameObject.Find("Helicopter");
-		// Shot down in the middle of a pass, after its first three shots.
+		// Shot down in the middle of a pass, after its first three shots, before the third hurts.
 		RunUntil(() => Health < 100);
-		Host.Run(1.1f);
+		Host.Run(0.55f);
 		Hit_Helicopter hit = heli.GetComponent<Hit_Helicopter>();
 		ShootAt(heli);
 		Assert.Equal(2, hit.objectHealth);
@@ -227,7 +228,7 @@ public class EnemyTests : Play
 		Assert.Equal(3, shots.plays);
 		Host.Run(10);
 		Assert.Equal(3, shots.plays);
-		Assert.Equal(88, Health);
+		Assert.Equal(92, Health);
 	}
 
 	[Fact]
