@@ -62,12 +62,12 @@ public class RefillEnergyPopUp : MonoBehaviour {
 	public void RefillWithCash(GameObject go)
 	{
 			
-		// Costs 1000 and sets energy to exactly 2 rather than adding, so 1500 money leaves 500.
+		// Costs 1000 and fills energy to the cap of 10, so 1500 money leaves 500.
 		// Too little money or 10 or more energies opens the Store scene.
 		if(PlayerPrefs.GetInt("totalMoney")>=1000 && PlayerPrefs.GetInt("NoOfEnergies")<10)
 		{
 			PlayerPrefs.SetInt("totalMoney",PlayerPrefs.GetInt("totalMoney")-1000);
-			PlayerPrefs.SetInt("NoOfEnergies",2);
+			PlayerPrefs.SetInt("NoOfEnergies",10);
 			if(Application.loadedLevelName=="GunSelection")
 			{GunSelection._instance.totalMoneyTxt.text = PlayerPrefs.GetInt("totalMoney").ToString();}
 					else

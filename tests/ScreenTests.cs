@@ -143,22 +143,24 @@ public class ScreenTests : Play
 	}
 
 	[Fact]
-	public void CashRefillsEnergyToTwoWhereTheCoinsShowElseTheStoreOpens()
+	public void CashFillsEnergyWhereTheCoinsShowElseTheStoreOpens()
 	{
 		PlayerPrefs.SetInt("totalMoney", 1500);
+		PlayerPrefs.SetInt("NoOfEnergies", 5);
 		GunSelection shop = Shop();
 		GameObject button = Obj("RefillButton");
 		Label("RefillText", button);
 		RefillEnergyPopUp._instance.gameObject.SetActive(true);
 		RefillEnergyPopUp._instance.RefillWithCash(button);
 		Assert.Equal(500, PlayerPrefs.GetInt("totalMoney"));
-		Assert.Equal(2, PlayerPrefs.GetInt("NoOfEnergies"));
+		Assert.Equal(10, PlayerPrefs.GetInt("NoOfEnergies"));
 		Assert.Equal("500", shop.totalMoneyTxt.text);
 		Assert.Equal("EnergyFull", button.GetComponentInChildren<Text>().text);
-		Assert.Equal(0.2f, GameObject.Find("EnergyBar").GetComponent<Image>().fillAmount, 3);
+		Assert.Equal(1, GameObject.Find("EnergyBar").GetComponent<Image>().fillAmount, 3);
 		Assert.False(RefillEnergyPopUp._instance.gameObject.activeSelf);
 
 		PlayerPrefs.SetInt("totalMoney", 2000);
+		PlayerPrefs.SetInt("NoOfEnergies", 5);
 		Scene("LevelSelection", () =>
 		{
 			Refill();
