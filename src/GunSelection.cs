@@ -127,6 +127,14 @@ public class GunSelection : MonoBehaviour {
 	public void Gun1Selection()
 	{
 		gunIndex = 1;
+		if (PlayerPrefs.GetInt ("totalMoney") >= allCosts[gunIndex] && PlayerPrefs.GetString("gunUnlocked1") != "unlocked")
+		{
+			PlayerPrefs.SetInt("totalMoney", PlayerPrefs.GetInt("totalMoney") - allCosts [gunIndex]);
+			totalMoneyTxt.text = PlayerPrefs.GetInt ("totalMoney").ToString ();
+		} else if (PlayerPrefs.GetString("gunUnlocked1") != "unlocked") {
+			Application.LoadLevel("Store");
+			return;
+		}
 
 		selectedGun = 1;
 		

@@ -39,7 +39,7 @@ public class ScreenTests : Play
 			shop.euipBtnAnimation = Obj("EquipHint", null, false);
 			shop.nextBtnAnimation = Obj("NextHint", null, false);
 			shop.allEquipTexts = Enumerable.Range(0, 9).Select(i => Label("Equip" + i)).ToArray();
-			shop.allCosts = new[] { 0, 0, 300, 400, 500, 0, 600, 700, 800 };
+			shop.allCosts = new[] { 0, 100, 300, 400, 500, 0, 600, 700, 800 };
 		});
 		return GunSelection._instance;
 	}
@@ -84,12 +84,12 @@ public class ScreenTests : Play
 		Assert.Equal(1, GunSelection.selectedGun);
 		shop.Gun8Selection();
 		Assert.True(Unlocked(8));
-		Assert.Equal(200, PlayerPrefs.GetInt("totalMoney"));
-		Assert.Equal("200", shop.totalMoneyTxt.text);
+		Assert.Equal(100, PlayerPrefs.GetInt("totalMoney"));
+		Assert.Equal("100", shop.totalMoneyTxt.text);
 		Assert.Equal("Equiped", shop.allEquipTexts[8].text);
 		shop.Gun1Selection();
 		shop.Gun8Selection();
-		Assert.Equal(200, PlayerPrefs.GetInt("totalMoney"));
+		Assert.Equal(100, PlayerPrefs.GetInt("totalMoney"));
 		Assert.Equal(8, PlayerPrefs.GetInt("currentGunSelected"));
 		shop.Gun2Selection();
 		Assert.Equal("Store", Application.loadedLevelName);
