@@ -12,9 +12,17 @@ public class FreeGiftTimer : MonoBehaviour {
 	public 	float 	Minutes;
 	public 	float 	Seconds;
 	public static bool FreeGiftWon;
+	public static FreeGiftTimer _instance;
 	
 	void Start ()
 	{
+		// The timer kept from an earlier load goes on counting; the copy a reloaded scene brings goes.
+		if (_instance != null)
+		{
+			Destroy (gameObject);
+			return;
+		}
+		_instance = this;
 		DontDestroyOnLoad (transform.gameObject);
 		StartCoroutine (Wait ());
 	}

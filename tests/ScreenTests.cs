@@ -260,6 +260,9 @@ public class ScreenTests : Play
 		Assert.Equal("1:11", timer.TimerGui.text);
 		Host.Run(3);
 		Assert.Equal("1:08", timer.TimerGui.text);
+		FreeGiftTimer again = Timer(1, 12);
+		Host.Step();
+		Assert.False(again);
 		timer.Seconds = 0;
 		Host.Run(1);
 		Assert.Equal("0:59", timer.TimerGui.text);
