@@ -197,7 +197,7 @@ public static class LevelScene
 		{
 			LevelComplete complete = Add<LevelComplete>(Obj("LevelComplete"));
 			complete.totalMoneyTxt = Add<Text>(Obj("TotalMoney"));
-			complete.freeGiftPopup = Obj("FreeGiftPopup", null, false);
+			complete.freeGiftPopup = Obj("FreeGiftPopup", Obj("Canvas", null, new Vector3(400, 240, 0)), false);
 			complete.freeGiftPopup.transform.localPosition = new Vector3(0, 700, 0);
 			Add<GiftPage>(complete.freeGiftPopup).giftText = Add<Text>(Obj("GiftText", complete.freeGiftPopup));
 		});

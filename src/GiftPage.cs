@@ -33,12 +33,12 @@ public class GiftPage : MonoBehaviour {
 	// method to open and close pop up
 	public void OpenPopUp()
 	{
-		// The slide-in uses the local y.
+		// The slide-in and the slide-out use the local y.
 		iTween.MoveTo (gameObject,iTween.Hash ("y",0,"time",0.8f,"delay",0,"easetype",iTween.EaseType.easeOutExpo,"islocal",true));
 	}
 	
 	public void ClosePopUp()
 	{
-		iTween.MoveTo (gameObject,iTween.Hash ("y",700,"time",0.8f,"delay",0,"easetype",iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (gameObject,iTween.Hash ("y",700,"time",0.8f,"delay",0,"easetype",iTween.EaseType.easeOutExpo,"islocal",true));
 	}
 }

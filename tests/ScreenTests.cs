@@ -306,7 +306,7 @@ public class ScreenTests : Play
 		Assert.Contains(coins + " Free Coins", gift.giftText.text);
 		Assert.False(FreeGiftTimer.FreeGiftWon);
 		Host.Run(1);
-		Assert.Equal(700, gift.transform.position.y, 1);
+		Assert.Equal(700, gift.transform.localPosition.y, 1);
 	}
 
 	static TutorialComplete TutorialDone()
