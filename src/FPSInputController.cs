@@ -80,7 +80,7 @@ public class FPSInputController : MonoBehaviour
                 {
                     // Only the first frame of a touch reacts, so holding a finger on a button
                     // shoots or zooms once rather than every frame.
-                    if (touch.phase == TouchPhase.Began)
+                    if (touch.phase == TouchPhase.Began && Input.GetTouch(i).fingerId == touch.fingerId)
                     {
                         Rect rect = ShootingBtn.GetScreenRect();
                         if (rect.Contains(Input.GetTouch(i).position))
