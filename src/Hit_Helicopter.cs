@@ -132,15 +132,15 @@ public class Hit_Helicopter : AS_BulletHiter
 
 		if (GetComponent<iTween>() != null)
 		{
-			GetComponent<iTween>().enabled = false;
+			DestroyImmediate(GetComponent<iTween>());
 		}
 		if (GetComponent<iTween>() != null)
 		{
-			GetComponent<iTween>().enabled = false;
+			DestroyImmediate(GetComponent<iTween>());
 		}
 		if (GetComponent<iTween>() != null)
 		{
-			GetComponent<iTween>().enabled = false;
+			DestroyImmediate(GetComponent<iTween>());
 		}
 		// this is for reward screen
 		GameManager.EnemyCount++;
