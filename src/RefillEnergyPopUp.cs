@@ -53,7 +53,7 @@ public class RefillEnergyPopUp : MonoBehaviour {
 					
 				}
 			};
-			Advertisement.Show (null, options);
+			Advertisement.Show ("rewardedVideo", options);
 		}
 		print("watch video");
 	}
