@@ -108,6 +108,7 @@ public class Store : MonoBehaviour {
 						int myMoney = PlayerPrefs.GetInt("totalMoney");
 						// For example, a balance of 250 becomes 350.
 						PlayerPrefs.SetInt("totalMoney",(myMoney+100));
+						totalMoneyTxt.text = PlayerPrefs.GetInt("totalMoney").ToString();
 						gameConfigs.mee.jarToast("Successfully you earned 100 coins");
 					}
 				}
