@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static LevelScene;
 
-/// <summary>Jobs 6 to 9: soldiers, the tank, the helicopter, crates and explosive boxes.</summary>
+/// <summary>Soldiers, the tank, the helicopter, crates and explosive boxes.</summary>
 public class EnemyTests : Play
 {
 	/// <summary>Level 3 (3 damage a hurt) with only the named enemies left in area 1.</summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 5: the level intro, the tutorial steps, the ride, area targets and level
+/// <summary>The level intro, the tutorial steps, the ride, area targets and level
 /// complete, the player hurt and game over.</summary>
 public class LevelTests : Play
 {

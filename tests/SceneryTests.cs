@@ -11,7 +11,7 @@ public class Woken : MonoBehaviour
 	void Awake() { count++; }
 }
 
-/// <summary>Jobs 10 to 13: scenery, touch controls, the reload indicator and the in-game quit.</summary>
+/// <summary>Scenery, touch controls, the reload indicator and the in-game quit.</summary>
 public class SceneryTests : Play
 {
 	[Fact]

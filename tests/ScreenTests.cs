@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using static LevelScene;
 
-/// <summary>Jobs 14 to 18: the gun shop, the energy refill, the store, the free gift and the
+/// <summary>The gun shop, the energy refill, the store, the free gift and the
 /// tutorial-complete screen, each a scene loaded by its name.</summary>
 public class ScreenTests : Play
 {
