@@ -196,10 +196,10 @@ public class FPSInputController : MonoBehaviour
         {
             // The button is 15.8% of the screen height on each side, so it scales with the
             // display. For example, 1080 px high gives about 171 px. The negative factors place it
-            // right of and below the centre: x = width/2 + 2.45 * size.
-            float aspect = (Screen.height) * 0.158f;
-            GUI.DrawTexture(new Rect((Screen.width * 0.5f) - aspect * -2.45f,
-           (Screen.height * 0.5f) - aspect * -0.478f, aspect, aspect), ShootingBt);
+            // right of and below the centre: x = width/2 + 2.45 * buttonSize.
+            float buttonSize = (Screen.height) * 0.158f;
+            GUI.DrawTexture(new Rect((Screen.width * 0.5f) - buttonSize * -2.45f,
+           (Screen.height * 0.5f) - buttonSize * -0.478f, buttonSize, buttonSize), ShootingBt);
 
         }
 
