@@ -59,34 +59,34 @@ public class Store : MonoBehaviour {
 	/// <summary>
 	/// Button names buy1 to buy7 map to SKUs 0 to 6; any other name does nothing.
 	/// </summary>
-	public void StoreActions(string name1){
+	public void StoreActions(string buttonName){
 
-		if(name1 == "buy1")
+		if(buttonName == "buy1")
 		{
 			print ("buy1");
 			GoogleIAB.purchaseProduct(InAppPurchaseManager.allSkus[0]);
 		}
-		if(name1 == "buy2")
+		if(buttonName == "buy2")
 		{
 			GoogleIAB.purchaseProduct(InAppPurchaseManager.allSkus[1]);
 		}
-		if(name1 == "buy3")
+		if(buttonName == "buy3")
 		{
 			GoogleIAB.purchaseProduct(InAppPurchaseManager.allSkus[2]);
 		}
-		if(name1 == "buy4")
+		if(buttonName == "buy4")
 		{
 			GoogleIAB.purchaseProduct(InAppPurchaseManager.allSkus[3]);
 		}
-		if(name1 == "buy5")
+		if(buttonName == "buy5")
 		{
 			GoogleIAB.purchaseProduct(InAppPurchaseManager.allSkus[4]);
 		}
-		if(name1 == "buy6")
+		if(buttonName == "buy6")
 		{
 			GoogleIAB.purchaseProduct(InAppPurchaseManager.allSkus[5]);
 		}
-		if(name1 == "buy7")
+		if(buttonName == "buy7")
 		{
 			GoogleIAB.purchaseProduct(InAppPurchaseManager.allSkus[6]);
 		}
