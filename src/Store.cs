@@ -105,9 +105,8 @@ public class Store : MonoBehaviour {
 					// Only a finished view pays out; skipped or failed views add nothing.
 					if(result.ToString()=="Finished")
 					{
-						int myMoney = PlayerPrefs.GetInt("totalMoney");
 						// For example, a balance of 250 becomes 350.
-						PlayerPrefs.SetInt("totalMoney",(myMoney+100));
+						PlayerPrefs.SetInt("totalMoney",PlayerPrefs.GetInt("totalMoney")+100);
 						totalMoneyTxt.text = PlayerPrefs.GetInt("totalMoney").ToString();
 						gameConfigs.mee.jarToast("Successfully you earned 100 coins");
 					}
